@@ -80,6 +80,7 @@ public class AudioManager : MonoBehaviour {
         try {
             ClientManager.instance.UpdateAmbientVolume(aVolume);
             ClientManager.instance.UpdateMusicVolume(ecVolume);
+            ClientManager.instance.UpdateEffsVolume(efVolume);
         }
         catch {
         }

@@ -59,7 +59,7 @@ public class FirePlaceBehaviour : MonoBehaviour
 
         stoneDefaultRed = stonePieces[0].material.color.r;
         pesaHeatDefaultRed = pesaHeatRend.materials[pesaHeatMaterialId].color.r;
-
+        pesaHeatDefaultRed2 = pesaHeatRend2.materials[pesaHeatMaterialId2].color.r;
         
 
         for (int i = 0; i < metalPieces.Length; i++)

@@ -1,0 +1,4 @@
+public enum AssortedThings
+{
+    logSpawn, logHalfSpawn, logQuaSpawn, waterBall001
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public struct Audios
+{
+    public AudioClip[] c;
+}

@@ -1,0 +1,5 @@
+[System.Serializable]
+public struct StringArray
+{
+    public string[] s;
+}

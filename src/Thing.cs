@@ -1,0 +1,4 @@
+public enum Thing
+{
+    sound, pEffect, aEffect, assorted
+}

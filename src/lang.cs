@@ -1,0 +1,4 @@
+public enum lang
+{
+    en, fi
+}

@@ -1,0 +1,4 @@
+public enum settingUpdate
+{
+    volume, lang, key, resetAch, resetSet
+}

@@ -1,0 +1,4 @@
+public enum slide
+{
+    main, settings, controls, achievements, buttonSelect, newGame, empty, none
+}
