@@ -491,7 +491,7 @@ public static class Scene2
         GloweBehaviour[] paws = new GloweBehaviour[2];
         for (int i = 0; i < 2; i++)
         {
-            GameObject p = O(i == 0 ? "PawR" : "PawL", b.transform, new Vector3(i == 0 ? 0.5f : -0.5f, 0, 1.3f));
+            GameObject p = O(i == 0 ? "PawR" : "PawL", O(i == 0 ? "ArmR" : "ArmL", b.transform, new Vector3(i == 0 ? 0.5f : -0.5f, 0, 0)).transform, new Vector3(0, 0, 1.3f));
             BoxCollider c = Kit.Box(p, new Vector3(0.6f, 0.6f, 0.8f), true);
             c.enabled = false;
             Item pi = C<Item>(p);
@@ -511,8 +511,8 @@ public static class Scene2
         bm.contA = C<ContinuousAudio>(voice);
         ba.feet1 = O("BearFoot1", b.transform, new Vector3(0.4f, -0.5f, 0.6f)).transform;
         ba.feet2 = O("BearFoot2", b.transform, new Vector3(-0.4f, -0.5f, -0.6f)).transform;
-        ba.hand1 = paws[0].transform;
-        ba.hand2 = paws[1].transform;
+        ba.hand1 = paws[0].transform.parent;
+        ba.hand2 = paws[1].transform.parent;
         ba.moveAmount = 0.2f;
         ba.moveSpeed = 2;
         ba.deadAnimDur = 1;

@@ -364,13 +364,11 @@ public class SaunaTests : Play
         Sauna();
         GameObject crate = Go("Crate");
         Do("goto Axe", "tap F", "goto Crate", "tap Mouse0", "wait 30");
-        Color32 c = crate.GetComponent<MeshRenderer>().material.color;
-        Assert.Equal(new Color32(150, 105, 105, 255).ToString(), c.ToString());
+        Assert.Equal("RGBA(150, 105, 105, 255)", Tint(crate.transform));
         Assert.NotEqual(new Vector3(-3, 1.6f, 10), crate.transform.position);
         Assert.Equal(1, Stored(0));
         for (int i = 0; i < 3; i++) Do("goto Crate", "tap Mouse0", "wait 30");
-        c = crate.GetComponent<MeshRenderer>().material.color;
-        Assert.Equal(new Color32(150, 0, 0, 50).ToString(), c.ToString());
+        Assert.Equal("RGBA(150, 0, 0, 50)", Tint(crate.transform));
         Assert.True(crate.GetComponent<Rigidbody>().isKinematic);
         Assert.True(crate.GetComponent<Collider>().isTrigger);
     }
