@@ -60,9 +60,7 @@ public class PlayerControl : MonoBehaviour {
                 break;
             case iType.pick:
                 if (Cast(myManager.rayer.pickable, out hit)) {
-                    Item item = hit.collider.GetComponent<Item>();
-                    if (item == null) item = hit.collider.attachedRigidbody.GetComponent<Item>();
-                    myHand.WieldItem = item;
+                    myHand.WieldItem = OnHit<Item>(hit);
                 }
                 break;
             case iType.drop:
@@ -70,8 +68,7 @@ public class PlayerControl : MonoBehaviour {
                 break;
             case iType.use:
                 if (Cast(myManager.rayer.usable, out hit)) {
-                    Interract inter = hit.collider.GetComponent<Interract>();
-                    if (inter == null) inter = hit.collider.attachedRigidbody.GetComponent<Interract>();
+                    Interract inter = OnHit<Interract>(hit);
                     Item held = myHand.CurItem == items.none ? bareHand : myHand.WieldItem;
                     inter.TryInteraction(held, held.solidCol, hit.point);
                 }
@@ -82,6 +79,13 @@ public class PlayerControl : MonoBehaviour {
     void Move(Vector3 dir) {
         transform.position += dir * moveSpeed * Time.deltaTime;
         myFeet.DoMovement();
+    }
+
+    // The script on the collider that was hit, or else on its rigidbody.
+    T OnHit<T>(RaycastHit hit) where T : Component {
+        T found = hit.collider.GetComponent<T>();
+        if (found == null) found = hit.collider.attachedRigidbody.GetComponent<T>();
+        return found;
     }
 
     bool Cast(LayerMask mask, out RaycastHit hit) {
