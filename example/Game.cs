@@ -147,6 +147,7 @@ public class Game
                 if (fresh) Step();
                 try { c.run(value); }
                 catch (Exception e) { Engine.Exceptions.Add(e.ToString()); Console.Error.WriteLine(e); }
+                Engine.Flush();
                 Poll();
                 return;
             }

@@ -16,7 +16,7 @@ public static class Scene1
         new Vector3(1, 1.2f, 0.5f), new Vector3(0, 1.5f, 2), new Vector3(0, 1.5f, 0), new Vector3(0, 1.5f, 0) };
     static readonly Vector3[] Rot = { Vector3.zero, new Vector3(0, 60, 0), new Vector3(0, 120, 0), new Vector3(0, -60, 0),
         new Vector3(20, 120, 0), new Vector3(10, 0, 0), Vector3.zero, Vector3.zero };
-    static readonly slide[] Target = { slide.empty, slide.main, slide.settings, slide.main, slide.controls, slide.empty, slide.main, slide.main };
+    static readonly slide[] Target = { slide.empty, slide.main, slide.settings, slide.main, slide.controls, slide.main, slide.main, slide.main };
 
     static readonly iType[] Keys = { iType.forward, iType.backward, iType.left, iType.right, iType.jump, iType.croach, iType.shoot, iType.use,
         iType.pick, iType.drop, iType.panic, iType.menu, iType.lookUp, iType.lookDown, iType.lookLeft, iType.lookRight };

@@ -25,6 +25,7 @@ public static class Scene2
         FeetMovement fm = C<FeetMovement>(pl);
         pm.control = pc;
         pm.hp = 100;
+        Act(pl, () => pm.AddHP(-10), items.karhunKapala);
         pm.notToShowMeshes = new[] { bodyMesh };
         pc.moveSpeed = 3;
         pc.jumpForce = 4;
@@ -156,7 +157,7 @@ public static class Scene2
         Kit.Box(leaves, new Vector3(2.5f, 1.5f, 2.5f));
         Mr(leaves, new Color(0.1f, 0.6f, 0.1f));
         LeavesBehaviour lvb = C<LeavesBehaviour>(leaves);
-        Act(leaves, lvb.TakeHit, items.kirves);
+        Act(leaves, lvb.TakeHit, items.kirves, items.luoti);
         GameObject top = O("Latva", tree.transform, new Vector3(0, 6, 0));
         Kit.Box(top, new Vector3(1, 9.4f, 1), true);
         C<MasterLeaf>(top).myMain = tb;

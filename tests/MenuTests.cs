@@ -80,7 +80,7 @@ public class MenuTests : Play
     public void J3_VolumeAndLanguageApplyAndSaveRestores()
     {
         ToSauna();
-        Do("tap Escape", "tap Escape", "click controls", "wait 30", "click settings", "wait 30");
+        Do("tap Escape", "click controls", "wait 30", "click settings", "wait 30");
         Do("set ambient 0.3", "set effect 0.4", "set echo 0.2", "set language 1");
         AudioManager au = AudioManager.instance;
         Assert.Equal(new[] { 0.3f, 0.4f, 0.4f, 0.2f, 0.2f }, new[] { au.ambient2.volume, au.effect.volume, au.achv1.volume, au.echo.volume, au.ambient1.volume });
@@ -177,13 +177,17 @@ public class MenuTests : Play
         Assert.False(Cursor.visible);
         Assert.True(au != null && MenuView.instance != null && SettingManager.instance != null);
         Assert.All(Object.FindObjectsOfType<AudioObject>(), a => Assert.False(a.GetComponent<AudioSource>().isPlaying));
-        Do("tap Escape", "tap Escape", "click settings", "wait 30", "click exit", "wait 30");
+        Do("tap Escape");
+        Assert.Equal(slide.main, MenuView.instance.curSlide);
+        Do("wait 30", "tap Escape", "wait 30");
+        Assert.Equal(slide.empty, MenuView.instance.curSlide);
+        Do("tap Escape", "click settings", "wait 30", "click exit", "wait 30");
         Assert.Equal(1, Scene);
         Assert.Equal(slide.main, MenuView.instance.curSlide);
         Assert.True(au.ambient1.isPlaying);
         Do("click newgame");
         Assert.False(au.ambient1.isPlaying);
-        Do("tap Escape", "tap Escape", "click settings", "wait 30", "click exit", "wait 30", "click exit", "wait 30");
+        Do("tap Escape", "click settings", "wait 30", "click exit", "wait 30", "click exit", "wait 30");
         Assert.Equal(0, Scene);
         Assert.Equal(slide.empty, MenuView.instance.curSlide);
         Do("click continue");
@@ -238,7 +242,7 @@ public class MenuTests : Play
         Do("set loadachv 0", "click save", "click newgame");
         Assert.Equal("achievements none", Got());
         Assert.True(ReadAchv()[1]);
-        Do("tap Escape", "tap Escape", "click settings", "wait 30", "set resetachv 1", "click save");
+        Do("tap Escape", "click settings", "wait 30", "set resetachv 1", "click save");
         Assert.Equal(new bool[24], ReadAchv());
     }
 

@@ -58,7 +58,7 @@ public class SaunaTests : Play
         Do("tap LeftControl");
         Assert.True(P.control.IsCroaching);
         Vector3 at = P.transform.position;
-        Do("tap Escape", "tap Escape", "wait 30", "press W", "press RightArrow", "wait 30", "release W", "release RightArrow");
+        Do("tap Escape", "wait 30", "press W", "press RightArrow", "wait 30", "release W", "release RightArrow");
         Assert.Equal(slide.main, MenuView.instance.curSlide);
         Assert.Equal(at.x, P.transform.position.x);
         Assert.Equal(at.z, P.transform.position.z);
@@ -205,11 +205,11 @@ public class SaunaTests : Play
     public void J16_RifleShootsLoadsAndClicksWhenUnloaded()
     {
         Sauna();
-        Do("goto Rifle", "tap F", "goto SaunamanArmR");
+        Do("goto Rifle", "tap F", "goto Leaves", "press S", "wait 10", "release S");
         int m = Output.Length;
         Do("tap Mouse0");
-        Assert.True(Got("Marksman"));
-        Assert.Contains("sound saunaJampKiroo\nsound aseShoot\n", Since(m));
+        Assert.True(Got("Marksman") && Got("Branch"), "shot through the leaves");
+        Assert.Contains("sound lehdetHuitasu\nsound puuHitAxe\n", Since(m));
         Assert.True(Get<LineRenderer>("Trail").enabled);
         Do("wait 60");
         Assert.Contains("sound aseLoad", Since(m));
@@ -253,6 +253,8 @@ public class SaunaTests : Play
         Assert.True(bear.IsChasing);
         Assert.Contains("sound karhuYell", Output);
         Assert.Contains("sound karhuEPIC", Output);
+        Do("wait 200");
+        Assert.True(P.hp < 100, "the paw reached the player");
         Do("goto Karhu(Clone)", "tap Mouse0");
         Assert.True(Got("Bear hunter"));
         Assert.True(bear.IsDead);
@@ -302,7 +304,7 @@ public class SaunaTests : Play
         Assert.Contains("sound tango", Output);
         Assert.Equal("tango", Get<AudioSource>("BoomBox").clip.name);
         int m = Output.Length;
-        Do("tap Escape", "tap Escape", "wait 30", "click settings", "wait 30", "set ambient 0.3", "set echo 0.4", "wait 30");
+        Do("tap Escape", "wait 30", "click settings", "wait 30", "set ambient 0.3", "set echo 0.4", "wait 30");
         Assert.Equal(0.3f, Get<AudioSource>("Birds").volume);
         Assert.Equal(0.4f, Get<AudioSource>("Radio").volume);
         AudioObject[] shots = Object.FindObjectsOfType<AudioObject>();
@@ -601,7 +603,7 @@ public class SaunaTests : Play
     {
         Sauna();
         BearManager bear = Bear(new Vector3(30, 0.8f, -15));
-        Do("wait 1", "tap Escape", "tap Escape", "wait 30", "click settings", "wait 30", "set effect 0.25");
+        Do("wait 1", "tap Escape", "wait 30", "click settings", "wait 30", "set effect 0.25");
         Assert.Equal(0.25f, Get<AudioSource>("Stream").volume);
         Assert.Equal(0.25f, bear.contA.GetComponent<AudioSource>().volume);
         Assert.Equal(1, Get<AudioSource>("Birds").volume);

@@ -13,7 +13,7 @@ namespace UnityEngine
     public class Object
     {
         string objName;
-        internal bool destroyed;
+        internal bool destroyed, marked;
         public virtual string name { get { return objName; } set { objName = value; } }
 
         static bool Dead(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
@@ -27,7 +27,7 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation, true); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, position, rotation, true); }
         public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, Vector3.zero, Quaternion.identity, false); }
-        public static void Destroy(Object obj) { Engine.Kill(obj); }
+        public static void Destroy(Object obj) { Engine.Mark(obj); }
         public static void DontDestroyOnLoad(Object obj)
         {
             GameObject go = obj as GameObject ?? (obj as Component)?.gameObject;
@@ -129,6 +129,7 @@ namespace UnityEngine
     {
         internal static List<GameObject> objects = new List<GameObject>();
         static List<Behaviour> pendingAwake = new List<Behaviour>();
+        static List<Object> doomed = new List<Object>();
         internal static bool building, inFrame;
         public static List<string> Exceptions = new List<string>();
 
@@ -167,11 +168,13 @@ namespace UnityEngine
             Event.current = null;
             Input.EndFrame();
             inFrame = false;
+            Flush();
             if (SceneManagement.SceneManager.pending >= 0)
             {
                 int i = SceneManagement.SceneManager.pending;
                 SceneManagement.SceneManager.pending = -1;
                 SceneManagement.SceneManager.Load(i);
+                Flush();
             }
         }
 
@@ -189,6 +192,7 @@ namespace UnityEngine
             foreach (var go in objects.ToArray()) Kill(go);
             objects.Clear();
             pendingAwake.Clear();
+            doomed.Clear();
             building = inFrame = false;
             Exceptions.Clear();
             Input.Clear();
@@ -228,7 +232,7 @@ namespace UnityEngine
 
         internal static void Send(MonoBehaviour m, string msg, object arg)
         {
-            if (m.destroyed) return;
+            if (m.destroyed || m.marked) return;
             var mi = Find(m.GetType(), msg);
             if (mi == null) return;
             try
@@ -286,6 +290,25 @@ namespace UnityEngine
         }
 
         // Destroy -------------------------------------------------------------------------------
+        // Destroy marks the object: it is still found, but gets no messages until the frame's end removes it.
+        internal static void Mark(Object obj)
+        {
+            if (obj is Transform t) obj = t.go;
+            if (ReferenceEquals(obj, null) || obj.destroyed || obj.marked) return;
+            doomed.Add(obj);
+            obj.marked = true;
+            if (obj is GameObject go)
+                foreach (var g in Tree(go)) { g.marked = true; foreach (var c in g.comps) c.marked = true; }
+        }
+
+        // The end of a frame, or of a host's command run outside one: marked objects go.
+        public static void Flush()
+        {
+            var list = new List<Object>(doomed);
+            doomed.Clear();
+            foreach (var o in list) Kill(o);
+        }
+
         internal static void Kill(Object obj)
         {
             if (ReferenceEquals(obj, null) || obj.destroyed) return;
