@@ -168,14 +168,13 @@ namespace UnityEngine
             Event.current = null;
             Input.EndFrame();
             inFrame = false;
-            Flush();
             if (SceneManagement.SceneManager.pending >= 0)
             {
                 int i = SceneManagement.SceneManager.pending;
                 SceneManagement.SceneManager.pending = -1;
                 SceneManagement.SceneManager.Load(i);
-                Flush();
             }
+            Flush();
         }
 
         // Start comes before a script's first Update and before its first physics message.
@@ -322,7 +321,6 @@ namespace UnityEngine
             }
             else if (obj is Component c)
             {
-                if (c is Transform) { Kill(c.go); return; }
                 c.destroyed = true;
                 c.go.comps.Remove(c);
             }
