@@ -174,9 +174,9 @@ public class AchievementSystem : MonoBehaviour {
         AchvFile savedAchv = new AchvFile();
         savedAchv.isGot = new List<bool>();
 
-        if (File.Exists("ananaseikuulupizzaan.snowman")) {
+        if (File.Exists(Application.persistentDataPath + "/ananaseikuulupizzaan.snowman")) {
             try {
-                savedAchv = JsonUtility.FromJson<AchvFile>(File.ReadAllText("ananaseikuulupizzaan.snowman"));
+                savedAchv = JsonUtility.FromJson<AchvFile>(File.ReadAllText(Application.persistentDataPath + "/ananaseikuulupizzaan.snowman"));
             }
             catch {
                 savedAchv = new AchvFile();
@@ -195,6 +195,6 @@ public class AchievementSystem : MonoBehaviour {
         return savedAchv;
     }
     void save(AchvFile savedAchv) {
-        File.WriteAllText("ananaseikuulupizzaan.snowman", JsonUtility.ToJson(savedAchv));
+        File.WriteAllText(Application.persistentDataPath + "/ananaseikuulupizzaan.snowman", JsonUtility.ToJson(savedAchv));
     }
 }

@@ -59,7 +59,7 @@ public class AudioManager : MonoBehaviour {
     public void UpdateVolume(float aVolume, float efVolume, float ecVolume) {
         echo.volume = ecVolume;
         effect.volume = efVolume;
-        ambient1.volume = ecVolume;
+        ambient1.volume = aVolume;
         ambient2.volume = aVolume;
         achv1.volume = efVolume;
         achv2.volume = efVolume;

@@ -27,7 +27,7 @@ public class ClientControl : MonoBehaviour {
 				ClientManager.instance.myManager.control.DoInput(iType.drop);
 			if(Input.GetKey(SettingManager.instance.currentSettings.shoot)){
 				burstWaitTimer-=Time.deltaTime;
-				if(burstWaitTimer<=0)
+				if(burstWaitTimer<=0&&!Input.GetKeyDown(SettingManager.instance.currentSettings.shoot))
 					ClientManager.instance.myManager.control.DoInput(iType.shoot);
 			}
 			if(Input.GetKeyDown(SettingManager.instance.currentSettings.shoot)){

@@ -47,6 +47,7 @@ public class ClientManager : MonoBehaviour {
 		musics.Add(ambient);
 	}
 	public void UpdateEffsVolume(float vol){
+		effects.RemoveAll(e=>e==null);
 		for(int i=0;i<effects.Count;i++){
 			
 			effects[i].UpdateVolume(vol);}

@@ -16,7 +16,7 @@ public class DiscoBall : MonoBehaviour {
                     f += 2;
 
                     if (f >= goz[i].g.Length)
-                        f -= goz[i].g.Length;
+                        f %= goz[i].g.Length;
                 }
                 if (goz[i].g[t].active)
                     goz[i].g[t].SetActive(false);

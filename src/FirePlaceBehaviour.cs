@@ -233,7 +233,7 @@ public class FirePlaceBehaviour : MonoBehaviour
 
         for (int i = 0; i < dusts.Length; i++)
         {            
-            if (curMass >= (i+1) * massPerDust)
+            if (curMass >= massPerDust)
             {
                 dusts[i].localScale = Vector3.one;
                 fires[i].localScale = fireDefaultScale;              

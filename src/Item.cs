@@ -81,7 +81,7 @@ public class Item : MonoBehaviour {
 	}
 	
 	public void Kill(){
-		if(CurHand!=null)CurHand.WieldItem=null;
+		if(CurHand!=null){CurHand.IsMoving=false;CurHand.WieldItem=null;}
 		curHand=null;
 		transform.parent=null;
 		if(killEvent.GetPersistentEventCount()>0){

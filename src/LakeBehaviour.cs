@@ -26,6 +26,7 @@ public class LakeBehaviour : MonoBehaviour
             {
                 AudioBank.instance.GetAudio(colleisson.transform.position, ae.vesiCollisionHuge);
             }
+            else throw new System.Exception();
         }
         catch
         {
@@ -35,6 +36,7 @@ public class LakeBehaviour : MonoBehaviour
                 {
                     AudioBank.instance.GetAudio(colleisson.transform.position, ae.vesiCollisionHuge);
                 }
+                else throw new System.Exception();
             }
             catch
             {

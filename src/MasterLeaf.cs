@@ -13,7 +13,7 @@ public class MasterLeaf : MonoBehaviour
         }
         else
         {            
-            if(colleisson.attachedRigidbody.name == "Player" && myMain.myHP > 0)
+            if(colleisson.attachedRigidbody != null && colleisson.attachedRigidbody.name == "Player" && myMain.myHP > 0)
             {
                 AchievementManager.instance.AddIntToAchievement(achv.latva, 0, 1);
             }

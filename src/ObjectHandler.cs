@@ -61,7 +61,9 @@ public class ObjectHandler : MonoBehaviour
                 gameObject.GetComponent<MeshRenderer>().material.SetFloat("_Mode", 2);
             }
 
-            gameObject.GetComponent<MeshRenderer>().material = new Material(gameObject.GetComponent<MeshRenderer>().material);
+            Material oldMaterial = gameObject.GetComponent<MeshRenderer>().material;
+            gameObject.GetComponent<MeshRenderer>().material = new Material(oldMaterial);
+            Destroy(oldMaterial);
             gameObject.GetComponent<MeshRenderer>().material.color = new Color32(150, (byte)newColor, (byte)newColor, alpha);
         }
     }

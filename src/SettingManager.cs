@@ -277,7 +277,7 @@ public class SettingManager : MonoBehaviour
     {
         currentSettings = set;
 
-        File.WriteAllText("rullakebab.snowman", JsonUtility.ToJson(currentSettings));
+        File.WriteAllText(Application.persistentDataPath + "/rullakebab.snowman", JsonUtility.ToJson(currentSettings));
 
         SetSetSetting(currentSettings);
     }
@@ -285,11 +285,11 @@ public class SettingManager : MonoBehaviour
     public void LoadSettings()
     {
         settings set = defaultSettings;
-        if (File.Exists("rullakebab.snowman"))
+        if (File.Exists(Application.persistentDataPath + "/rullakebab.snowman"))
         {
             try
             {
-                settings loaded = JsonUtility.FromJson<settings>(File.ReadAllText("rullakebab.snowman"));
+                settings loaded = JsonUtility.FromJson<settings>(File.ReadAllText(Application.persistentDataPath + "/rullakebab.snowman"));
                 if (loaded != null)
                 {
                     set = loaded;

@@ -83,9 +83,9 @@ public class bilejabs : MonoBehaviour
                 tempVec = DegreetoVector2(dir) * 8;
 
                 targetRot.localEulerAngles = new Vector3(tempVec.x, 0, tempVec.y);
-
-                commentTimer += Time.deltaTime / commentTime;
             }
+
+            commentTimer += Time.deltaTime / commentTime;
 
             if (commentTimer >= 1)
             {

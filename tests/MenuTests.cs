@@ -83,12 +83,14 @@ public class MenuTests : Play
         Do("tap Escape", "click controls", "wait 30", "click settings", "wait 30");
         Do("set ambient 0.3", "set effect 0.4", "set echo 0.2", "set language 1");
         AudioManager au = AudioManager.instance;
-        Assert.Equal(new[] { 0.3f, 0.4f, 0.4f, 0.2f, 0.2f }, new[] { au.ambient2.volume, au.effect.volume, au.achv1.volume, au.echo.volume, au.ambient1.volume });
+        Assert.Equal(new[] { 0.3f, 0.4f, 0.4f, 0.2f, 0.3f }, new[] { au.ambient2.volume, au.effect.volume, au.achv1.volume, au.echo.volume, au.ambient1.volume });
         Vol<AmbientObject>(0.3f);
         Vol<ContinuousAudio>(0.4f);
         Vol<MusicObject>(0.2f);
         Assert.Equal("Asetukset", Txt("settingsTitle"));
         Assert.Equal("Eteen: W", Label(SettingManager.instance.forwardI));
+        // The working folder may change; the settings stay in persistentDataPath.
+        Directory.SetCurrentDirectory(Directory.CreateDirectory(Path.Combine(Dir, "other")).FullName);
         Do("click save");
         Restart();
         ToMenu();
@@ -97,7 +99,7 @@ public class MenuTests : Play
         Do("click settings", "wait 30", "set resetset 1");
         Assert.Equal("Settings", Txt("settingsTitle"));
         Assert.Equal(1f, AudioManager.instance.effect.volume);
-        Assert.Equal(lang.en, JsonUtility.FromJson<settings>(File.ReadAllText(SetPath)).language);
+        Assert.Equal(lang.en, JsonUtility.FromJson<settings>(File.ReadAllText(Path.Combine(Dir, SetPath))).language);
     }
 
     [Fact]

@@ -138,7 +138,11 @@ public class SaunaTests : Play
     public void J13_LogsHeatFireplaceAndRoomOpenDoorCools()
     {
         Sauna();
-        Do("goto Log", "tap F", "goto Fireplace", "tap E", "goto Log2", "tap F", "goto Fireplace", "tap G", "goto Log3", "tap F", "goto Fireplace", "tap E");
+        Assert.Equal(0.3f, Red("PesaHeat2"), 3);
+        Do("goto Log", "tap F", "goto Fireplace", "tap E");
+        Assert.Equal(Vector3.one, Go("Dust3").transform.localScale);
+        Do("goto Log2", "tap F", "goto Fireplace", "tap G", "goto Log3", "tap F", "goto Fireplace", "tap Mouse0", "tap E");
+        Assert.Equal(items.none, P.GetComponent<HandHandler>().CurItem);
         Assert.True(Go("Log") == null && Go("Log2") == null && Go("Log3") == null);
         Assert.True(Got("Stoker"));
         Do("wait 100");
