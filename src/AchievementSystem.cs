@@ -62,10 +62,8 @@ public class AchievementSystem : MonoBehaviour {
     }
 
     private void DoUnload() {
-        AchvFile cur = new AchvFile();
-        cur = CurAchvFile();
-        AchvFile loaded = new AchvFile();
-        loaded = Load();
+        AchvFile cur = CurAchvFile();
+        AchvFile loaded = Load();
 
         for (int i = 0; i < cur.isGot.Count; i++) {
             try {
@@ -95,10 +93,8 @@ public class AchievementSystem : MonoBehaviour {
         AchvFile merged = new AchvFile();
         merged.isGot = new List<bool>();
 
-        AchvFile cur = new AchvFile();
-        cur = CurAchvFile();
-        AchvFile loaded = new AchvFile();
-        loaded = Load();
+        AchvFile cur = CurAchvFile();
+        AchvFile loaded = Load();
 
         int curCount = cur.isGot.Count;
         if (curCount < loaded.isGot.Count)
@@ -148,8 +144,7 @@ public class AchievementSystem : MonoBehaviour {
         if (settedAchv.isGot.Count > AchievementManager.instance.achievements.Length)
             Debug.Log("Overflow happened at achievementsystem setachvile, setted longer than achievement count!");
         for (int i = 0; i < AchievementManager.instance.achievements.Length; i++) {
-            AchievementData data = new AchievementData();
-            data = AchievementManager.instance.achievements[i].GetAchievementData();
+            AchievementData data = AchievementManager.instance.achievements[i].GetAchievementData();
 
             for (int ii = 0; ii < data.floatCounter.Length; ii++) {
                 data.floatCounter[ii] = 0;

@@ -177,7 +177,7 @@ public class BearManager : MonoBehaviour {
 			et4.Set(transform.position);
 
 			for (int i = 0; i < 10; i++) {
-				GameObject GO = (GameObject)Instantiate(maggara,transform.position,Quaternion.identity);
+				GameObject GO = Instantiate(maggara,transform.position,Quaternion.identity);
 				GO.GetComponent<Rigidbody>().AddForce(transform.up * 3,ForceMode.Impulse);
 				
 			}

@@ -65,7 +65,7 @@ public class KarhuSpawner : MonoBehaviour {
         int rnd = UnityEngine.Random.Range(0, spawnPoints.Length);
 
         if (Vector3.Distance(spawnPoints[rnd].position, ClientManager.instance.myManager.transform.position) >= spawnDistanceToPlayer) {
-            GameObject bear = Instantiate(karhu, spawnPoints[rnd].position, Quaternion.identity);
+            Instantiate(karhu, spawnPoints[rnd].position, Quaternion.identity);
             bearsInGame++;
             bearsInQueue--;
         }

@@ -62,7 +62,7 @@ public class KivaariBehaviour : MonoBehaviour {
 	
 	void DoRay(Vector3 startPoint){
 		RaycastHit hit;
-		if(Physics.Raycast(startPoint,-piippuT.forward,out hit,shootLenght,(int)hitMasK)){
+		if(Physics.Raycast(startPoint,-piippuT.forward,out hit,shootLenght,hitMasK)){
 			line.SetPosition(0,piippuT.position);
 			line.SetPosition(1,hit.point);
 			

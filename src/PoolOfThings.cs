@@ -14,7 +14,7 @@ public class PoolOfThings : MonoBehaviour {
     public static PoolOfThings instance;
     public List<GOList> poolThings;
 
-    private System.Collections.Generic.List<System.Collections.Generic.List<System.Collections.Generic.Stack<LinkOfThings>>> things = new System.Collections.Generic.List<System.Collections.Generic.List<System.Collections.Generic.Stack<LinkOfThings>>>();
+    private List<List<Stack<LinkOfThings>>> things = new List<List<Stack<LinkOfThings>>>();
 
     void Awake()
     {
@@ -25,7 +25,7 @@ public class PoolOfThings : MonoBehaviour {
         // gets its own empty stack.
         for(int i = 0; i < System.Enum.GetNames(typeof(Thing)).Length; ++i)
         {
-            things.Add(new System.Collections.Generic.List<System.Collections.Generic.Stack<LinkOfThings>>());
+            things.Add(new List<Stack<LinkOfThings>>());
             for(int j = 0; j < poolThings[i].gameObjects.Count; ++j)
             {
                 things[i].Add(new Stack<LinkOfThings>());
@@ -39,7 +39,7 @@ public class PoolOfThings : MonoBehaviour {
         {
             // The new instance is pushed and then popped straight back, so OnInstantiate runs
             // exactly once per created object, before its first use.
-            GameObject thing = Instantiate(poolThings[thingType].gameObjects[thingId], new Vector3(6009, 6009, 6009), Quaternion.identity) as GameObject;
+            GameObject thing = Instantiate(poolThings[thingType].gameObjects[thingId], new Vector3(6009, 6009, 6009), Quaternion.identity);
             things[thingType][thingId].Push(thing.GetComponent<LinkOfThings>());
             things[thingType][thingId].Peek().OnInstantiate(thingType, thingId);
         }

@@ -62,7 +62,7 @@ public class SettingKeyCoder : MonoBehaviour
     {
         AudioBank.instance.GetAudio(transform.position, ae.menUButton);
 
-        MenuView.instance.SwapSlide((int)slide.buttonSelect);
+        MenuView.instance.SwapSlide(slide.buttonSelect);
         SettingManager.instance.selectButton.enabled = true;
         SettingManager.instance.selectButton.Use(this);
     }

@@ -13,7 +13,7 @@ public class clientRayer : MonoBehaviour {
 	void Update () {
 
 		RaycastHit hit;
-		if(Physics.Raycast(ClientManager.instance.myManager.rayer.rayPoint.position,ClientManager.instance.myManager.rayer.rayPoint.forward,out hit,ClientManager.instance.myManager.rayer.distance,(int)ClientManager.instance.myManager.rayer.allToCheck)){
+		if(Physics.Raycast(ClientManager.instance.myManager.rayer.rayPoint.position,ClientManager.instance.myManager.rayer.rayPoint.forward,out hit,ClientManager.instance.myManager.rayer.distance,ClientManager.instance.myManager.rayer.allToCheck)){
 			if((1<<hit.collider.gameObject.layer & ClientManager.instance.myManager.rayer.usable.value)>0){
 				ClientManager.instance.useFader.Reset();
 ClientManager.instance.useFaderTxt.text=string.Format(LanguageManager.instance.GetNotification(notification.use),SettingManager.instance.currentSettings.use);

@@ -136,7 +136,7 @@ public class saunaman : MonoBehaviour {
 		EffectThing tempEff2=(EffectThing)PoolOfThings.instance.GetThing(PEffect.blood2).MainScript;
 		tempEff2.Set(transform.position);
 		for(int i=0;i<10;i++){
-			GameObject tempGO=(GameObject)Instantiate(maggara,transform.position,Quaternion.identity);
+			Instantiate(maggara,transform.position,Quaternion.identity);
 		}
 		transform.parent=null;
 		Destroy(gameObject);
