@@ -30,7 +30,7 @@ public class LanguageManager : MonoBehaviour {
             UpdateLang(SettingManager.instance.currentSettings.language);
         }
         catch {
-            UpdateLang(0);
+            UpdateLang(lang.en);
         }
     }
 

@@ -173,14 +173,14 @@ public class MenuView : MonoBehaviour
         {
             // quit game
             inMenu = false;
-            SwapSlide(6);
+            SwapSlide(slide.empty);
             LoadScene(0);
         }
         else
         {
             // back to main menu
             inMenu = true;
-            SwapSlide(0);
+            SwapSlide(slide.main);
             LoadScene(1);
         }
     }
