@@ -27,7 +27,7 @@ public class FadeText : MonoBehaviour {
     public UnityEvent onEnd;
 
     private float curPoint = 0;
-    Text myImage;
+    Text myText;
 
     void Start () {
         defaultDir = dir;
@@ -35,7 +35,7 @@ public class FadeText : MonoBehaviour {
 
         // Unlike the image fade, defaultPoint is not written to the colour here; the text keeps
         // its own alpha until the first Update or Reset.
-        myImage = gameObject.GetComponent<Text>();
+        myText = gameObject.GetComponent<Text>();
         curPoint = defaultPoint;
     }
 
@@ -45,7 +45,7 @@ public class FadeText : MonoBehaviour {
             // Example: speed 1, dir -1 and deltaTime 0.25 take the alpha from 1 to 0.75.
             curPoint += Time.deltaTime * dir * speed;
 
-            myImage.color = new Color(myImage.color.r, myImage.color.g, myImage.color.b, curPoint);
+            myText.color = new Color(myText.color.r, myText.color.g, myText.color.b, curPoint);
             if (dir > 0 && curPoint >= max)
             {
                 Cap();
@@ -83,7 +83,7 @@ public class FadeText : MonoBehaviour {
                 curPoint = max;
             }
         }
-        myImage.color = new Color(myImage.color.r, myImage.color.g, myImage.color.b, curPoint);
+        myText.color = new Color(myText.color.r, myText.color.g, myText.color.b, curPoint);
 
         if (useCount < 0) {
             return;
@@ -107,14 +107,14 @@ public class FadeText : MonoBehaviour {
         dir = defaultDir;
         curPoint = defaultPoint;
         useCount = defaultUseCount;
-        // When Reset precedes Start, myImage is null; the catch fetches the Text and then sets the
+        // When Reset precedes Start, myText is null; the catch fetches the Text and then sets the
         // alpha.
-        try { myImage.color = new Color(myImage.color.r, myImage.color.g, myImage.color.b, curPoint); }
+        try { myText.color = new Color(myText.color.r, myText.color.g, myText.color.b, curPoint); }
         catch
         {
-            myImage = gameObject.GetComponent<Text>();
+            myText = gameObject.GetComponent<Text>();
             curPoint = defaultPoint;
-            myImage.color = new Color(myImage.color.r, myImage.color.g, myImage.color.b, curPoint);
+            myText.color = new Color(myText.color.r, myText.color.g, myText.color.b, curPoint);
         }
     }
 

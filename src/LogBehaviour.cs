@@ -22,8 +22,8 @@ public class LogBehaviour : MonoBehaviour {
 	}
 	
 	public void OnHit(){
-				EffectThing gun3Effect=(EffectThing)PoolOfThings.instance.GetThing(PEffect.cubeHit003).MainScript;
-				gun3Effect.Set(GetComponent<Interract>().PointOfHit,GetComponent<MeshRenderer>().materials[0].color);
+				EffectThing fx=(EffectThing)PoolOfThings.instance.GetThing(PEffect.cubeHit003).MainScript;
+				fx.Set(GetComponent<Interract>().PointOfHit,GetComponent<MeshRenderer>().materials[0].color);
 
 		TreeHalfLodSpawn semi=(TreeHalfLodSpawn)PoolOfThings.instance.GetThing(AssortedThings.logHalfSpawn).MainScript;
 		semi.Set(transform.position,transform.localEulerAngles);

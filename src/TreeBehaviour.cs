@@ -68,10 +68,10 @@ public class TreeBehaviour : MonoBehaviour
         {
             AudioBank.instance.GetAudio(transform.position, ae.puuInPieces);
 
-            for (int iterearri = 0; iterearri < 10; iterearri++)
+            for (int i = 0; i < 10; i++)
             {
                 TreeLogSpawn myLog = (TreeLogSpawn)PoolOfThings.instance.GetThing(AssortedThings.logSpawn).MainScript;
-                myLog.Set(transform.position + transform.forward * iterearri * 5, transform.localEulerAngles);
+                myLog.Set(transform.position + transform.forward * i * 5, transform.localEulerAngles);
             }
 
             Destroy(gameObject);
