@@ -1,4 +1,4 @@
-// The splash and menu jobs (J1-J8 of JOBS.md) played through the host, and the rules they rest on.
+// The splash and menu jobs played through the host, and the rules they rest on.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -42,7 +42,7 @@ public class MenuTests : Play
     void SaveLanguage(int l) { Do("click settings", "wait 30", "set language " + l, "click save"); }
 
     [Fact]
-    public void J1_SplashLinkPrintsAndEscapeOpensMenu()
+    public void SplashLinkPrintsAndEscapeOpensMenu()
     {
         Do("click link", "tap Escape");
         Assert.Equal(1, Count("link http://studio.example"));
@@ -51,7 +51,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J2_SlidesMoveCameraRigAndMenuKeys()
+    public void SlidesMoveCameraRigAndMenuKeys()
     {
         ToMenu();
         MenuView mv = MenuView.instance;
@@ -77,7 +77,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J3_VolumeAndLanguageApplyAndSaveRestores()
+    public void VolumeAndLanguageApplyAndSaveRestores()
     {
         ToSauna();
         Do("tap Escape", "click controls", "wait 30", "click settings", "wait 30");
@@ -103,7 +103,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J4_ReboundKeyShowsAndMovesPlayerAfterSave()
+    public void ReboundKeyShowsAndMovesPlayerAfterSave()
     {
         ToMenu();
         Do("click controls", "wait 30", "click forward", "wait 30");
@@ -122,7 +122,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J5_UnlockShowsPopupInLanguageAndSaves()
+    public void UnlockShowsPopupInLanguageAndSaves()
     {
         ToMenu();
         SaveLanguage(1);
@@ -138,7 +138,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J6_SavedFileMergesOnSaveAndPureLoadsOnNewGame()
+    public void SavedFileMergesOnSaveAndPureLoadsOnNewGame()
     {
         WriteAchv(24, 2);
         ToMenu();
@@ -152,7 +152,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J7_ListShowsBlocksWithColourAndGreyIcons()
+    public void ListShowsBlocksWithColourAndGreyIcons()
     {
         ToMenu();
         SaveLanguage(1);
@@ -168,7 +168,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J8_NewGameKeepsManagersAndExitGoesBackToMenuAndSplash()
+    public void NewGameKeepsManagersAndExitGoesBackToMenuAndSplash()
     {
         ToMenu();
         AudioManager au = AudioManager.instance;

@@ -1,4 +1,4 @@
-// The sauna jobs (J9-J26 of JOBS.md) played through the host in scene 2, and the rules they rest on.
+// The sauna jobs played through the host in scene 2, and the rules they rest on.
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -38,7 +38,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J9_WalkTurnJumpOnceAndFreezeUnderMenu()
+    public void WalkTurnJumpOnceAndFreezeUnderMenu()
     {
         Sauna();
         Transform foot = Go("Foot1").transform;
@@ -66,7 +66,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J10_AimHintsShowBoundKeyAndFade()
+    public void AimHintsShowBoundKeyAndFade()
     {
         Sauna();
         Do("goto Axe", "wait 1");
@@ -82,7 +82,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J11_PickSwingDropRefusedWhileSwingingThenDrops()
+    public void PickSwingDropRefusedWhileSwingingThenDrops()
     {
         Sauna();
         GameObject axe = Go("Axe");
@@ -106,7 +106,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J12_ChopLogLeavesTreeAndTreetop()
+    public void ChopLogLeavesTreeAndTreetop()
     {
         Sauna();
         Do("goto Axe", "tap F", "goto Log");
@@ -135,7 +135,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J13_LogsHeatFireplaceAndRoomOpenDoorCools()
+    public void LogsHeatFireplaceAndRoomOpenDoorCools()
     {
         Sauna();
         Assert.Equal(0.3f, Red("PesaHeat2"), 3);
@@ -164,7 +164,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J14_BucketLadleThrowsLoylyOnStove()
+    public void BucketLadleThrowsLoylyOnStove()
     {
         Sauna();
         Do("goto Log", "tap F", "goto Fireplace", "tap E", "wait 100");
@@ -185,7 +185,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J15_AxeHurtsAndKillsBothBathers()
+    public void AxeHurtsAndKillsBothBathers()
     {
         Sauna();
         Do("goto Axe", "tap F");
@@ -206,7 +206,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J16_RifleShootsLoadsAndClicksWhenUnloaded()
+    public void RifleShootsLoadsAndClicksWhenUnloaded()
     {
         Sauna();
         Do("goto Rifle", "tap F", "goto Leaves", "press S", "wait 10", "release S");
@@ -225,7 +225,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J17_ShotWindowBreaksVanishesAndLetsHeatOut()
+    public void ShotWindowBreaksVanishesAndLetsHeatOut()
     {
         Sauna();
         Do("goto Rifle", "tap F", "goto Window", "tap Mouse0");
@@ -238,7 +238,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J18_BearSinksThenShotBearChasesDiesAndGoes()
+    public void BearSinksThenShotBearChasesDiesAndGoes()
     {
         Sauna();
         Do("wait 100");
@@ -270,7 +270,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J19_EatDrinkAndThrowSandal()
+    public void EatDrinkAndThrowSandal()
     {
         Sauna();
         Do("goto Makkara", "tap F", "tap Mouse0", "wait 40");
@@ -290,7 +290,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J20_CrouchedLeapFromCliffIsCannonball()
+    public void CrouchedLeapFromCliffIsCannonball()
     {
         Sauna();
         Do("goto Kallio", "press W", "wait 150", "release W");
@@ -301,7 +301,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J21_BoomBoxSongOneShotsReturnAndVolumesFollow()
+    public void BoomBoxSongOneShotsReturnAndVolumesFollow()
     {
         Sauna();
         Do("goto BoomBox", "tap E");
@@ -317,7 +317,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J22_PoolHandsOutAndTakesBackEffectsLogsAndWater()
+    public void PoolHandsOutAndTakesBackEffectsLogsAndWater()
     {
         Sauna();
         var fx = (EffectThing)Pool.GetThing(PEffect.cubeHit003).MainScript;
@@ -345,7 +345,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J23_ScoreBoardSavesEachIdInItsFile()
+    public void ScoreBoardSavesEachIdInItsFile()
     {
         Sauna();
         ScoreSaver s = Get<ScoreSaver>("ScoreBoard");
@@ -365,7 +365,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J24_AxedCrateReddensDiesAndSavesScore()
+    public void AxedCrateReddensDiesAndSavesScore()
     {
         Sauna();
         GameObject crate = Go("Crate");
@@ -380,7 +380,7 @@ public class SaunaTests : Play
     }
 
     [Fact]
-    public void J25_MotionHelpersMoveSpinPushFadeAndFlicker()
+    public void MotionHelpersMoveSpinPushFadeAndFlicker()
     {
         Sauna();
         string[] names = { "Mover", "Rotator", "Pulser", "Orbiter" };
@@ -411,7 +411,7 @@ public class SaunaTests : Play
     static string Lights() { return string.Concat(Go("DiscoBall").transform.Cast<Transform>().Select(c => c.gameObject.activeSelf ? 1 : 0)); }
 
     [Fact]
-    public void J26_CliffTriggerCountsOnlyThePlayer()
+    public void CliffTriggerCountsOnlyThePlayer()
     {
         Sauna();
         GameObject sausage = Go("Makkara");
